@@ -42,6 +42,41 @@ namespace BrameNex
         public const UInt16 kuDefaultRetries            = 3;
 
         /// <summary>
+        /// What CUpdateFile's mask version lookup returns for an unsupported mask.
+        /// </summary>
+        public const Int32 kiMaskVersionNotSupported    = 7;
+
+        /// <summary>
+        /// Interface objects and property IDs read and written during an update (KNX standard).
+        /// </summary>
+        public const byte kuObjectIndexDevice           = 0;
+        public const byte kuObjectIndexApplication      = 3;
+        public const byte kuPidLoadStateControl         = 5;
+        public const byte kuPidSerialNumber             = 11;
+        public const byte kuPidManufacturerId           = 12;
+        public const byte kuPidOrderInfo                = 15;
+        public const byte kuPidVersion                  = 25;
+        public const byte kuPidHardwareType             = 78;
+
+        /// <summary>
+        /// Load events written to the load state control: unload, load completed.
+        /// </summary>
+        public static readonly byte[] kauLoadEventUnload        = new byte[] { 0x04 };
+        public static readonly byte[] kauLoadEventLoadCompleted = new byte[] { 0x02 };
+
+        /// <summary>
+        /// How often and how far apart a restarted device is asked until it answers again.
+        /// </summary>
+        public const Int32 kiRestartWaitAttempts        = 30;
+        public const Int32 kiRestartWaitIntervalMs      = 1000;
+
+        /// <summary>
+        /// Update server: timeout of the connection check and the index of products by hardware type.
+        /// </summary>
+        public const Int32 kiServerTimeoutMs            = 5000;
+        public const string kzUpdateIndexFile           = "UpdateIndex.json";
+
+        /// <summary>
         /// Result codes of a whole update run; each nonzero value names the phase that failed.
         /// </summary>
         public const UInt16 kuUpdateSuccess             = 0;

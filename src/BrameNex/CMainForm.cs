@@ -9,8 +9,6 @@ using Knx.Falcon.Sdk;
 using Knx.Falcon;
 using Knx.Bus.Common;
 using Knx.Bus.Common.KnxIp;
-using Knx.Falcon.ApplicationData.ManufacturerData;
-using Knx.Falcon.ApplicationData;
 using System.ComponentModel;
 using Newtonsoft.Json;
 using System.IO;
@@ -580,6 +578,7 @@ namespace BrameNex
             tButtonAutomaticModeAbortUpdade.Enabled = true;
             tButtonRefreshDeviceVersions.Enabled = true;
             tButtonRefreshLoadStates.Enabled = true;
+            tTabPageManualMode.Enabled = true;
         }
         /// <summary>
         /// Disable update controls for AUTOMATIC MODE (Update frame) -> for outside threads

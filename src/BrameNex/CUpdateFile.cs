@@ -54,7 +54,7 @@ namespace BrameNex
         /// </summary>
         /// <param name="uUpdateType">Type of the u update.</param>
         /// <returns></returns>
-        private Int32 ifnGetMaskVersion(UInt16 uUpdateType)
+        internal Int32 ifnGetMaskVersion(UInt16 uUpdateType)
         {
             UInt16 uIndex = 0;
             UInt16 uIndexVersion = 0;
