@@ -150,8 +150,16 @@ namespace Knx.Falcon.Sdk.Simulation
             LoadState = states[value[0]];
         }
 
+        /// <summary>
+        /// A mask 0705 device protects its memory while its application is loaded.
+        /// </summary>
         internal void WriteMemory(int memoryAddress, byte[] data)
         {
+            if (MaskVersion == "07 05" && LoadState == 1)
+            {
+                throw new InvalidOperationException($"Device {Address} refuses the memory write while its application is loaded.");
+            }
+
             if (Memory.Length < memoryAddress + data.Length)
             {
                 Array.Resize(ref Memory, memoryAddress + data.Length);
