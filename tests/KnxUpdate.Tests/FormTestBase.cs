@@ -107,6 +107,10 @@ namespace KnxUpdate.Tests
             _dialogTimer.Dispose();
             Form.Dispose();
             SimulatedBus.Reset();
+            if (Directory.Exists(Path.Combine(Application.StartupPath, "RecentUpdates")))
+            {
+                Directory.Delete(Path.Combine(Application.StartupPath, "RecentUpdates"), true);
+            }
         }
     }
 
