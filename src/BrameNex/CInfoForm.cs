@@ -19,6 +19,7 @@ namespace BrameNex
             tTextBoxLicenses.Multiline = true;
             tTextBoxLicenses.ReadOnly = true;
             tTextBoxLicenses.ScrollBars = ScrollBars.Vertical;
+            tTextBoxLicenses.TabStop = false;
             tTextBoxLicenses.Location = new Point(12, 12);
             tTextBoxLicenses.Size = new Size(560, 380);
             tTextBoxLicenses.Text = zfnGetLicenseText();

@@ -109,7 +109,7 @@ namespace BrameNex
                 tDialog.Title = "Select update file";
                 if (tDialog.ShowDialog() != DialogResult.OK)
                 {
-                    return uUpdateType;
+                    return CConstants.kuUpdateTypeReadError;
                 }
                 zPath = tDialog.FileName;
             }
