@@ -276,7 +276,7 @@ namespace BrameNex
         {
             STransferSettings tSettings = (STransferSettings)tMainForm.Invoke(new Func<STransferSettings>(() => tfnGetTransferSettings(uUpdateType)));
             IndividualAddress tAddress = new IndividualAddress(zAddress);
-            byte[] auMaskVersion, auManufacturer, auHardwareType;
+            byte[][] aauIdentity;
 
             // 1. Preparation
             vfnReportPhase(uMode, zAddress, "Preparation: checking device " + zAddress + " ...");
@@ -287,14 +287,13 @@ namespace BrameNex
             }
             try
             {
-                auMaskVersion = tBus.ReadDeviceDescriptor(tAddress);
-                auManufacturer = tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidManufacturerId);
-                auHardwareType = tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidHardwareType);
+                aauIdentity = aaufnReadIdentity(tBus, tAddress);
             }
             catch (Exception tException)
             {
                 return ufnFail(CConstants.kuUpdatePreparationError, "Preparation failed: device " + zAddress + " does not answer (" + tException.Message + ").");
             }
+            byte[] auMaskVersion = aauIdentity[0], auManufacturer = aauIdentity[1], auHardwareType = aauIdentity[2];
             if (!tUpdateFile.bfnCompareMaskVersion(uUpdateType, auMaskVersion[0].ToString() + auMaskVersion[1].ToString()))
             {
                 return ufnFail(CConstants.kuUpdatePreparationError, "Preparation failed: the mask version of device " + zAddress + " (" + BitConverter.ToString(auMaskVersion) + ") does not match the update file.");
@@ -376,9 +375,7 @@ namespace BrameNex
             try
             {
                 if (!tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexApplication, CConstants.kuPidLoadStateControl).SequenceEqual(CConstants.kauLoadStateLoaded) ||
-                    !tBus.ReadDeviceDescriptor(tAddress).SequenceEqual(auMaskVersion) ||
-                    !tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidManufacturerId).SequenceEqual(auManufacturer) ||
-                    !tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidHardwareType).SequenceEqual(auHardwareType))
+                    !aaufnReadIdentity(tBus, tAddress).Zip(aauIdentity, (auNow, auBefore) => auNow.SequenceEqual(auBefore)).All(bSame => bSame))
                 {
                     return ufnFail(CConstants.kuUpdateVerificationError, "Verification failed: device " + tAddress + " is not loaded or reports another identity.");
                 }
@@ -439,6 +436,19 @@ namespace BrameNex
                 vfnReportProgress(uMode, zAddress, CConstants.kuIndexTransmissionProgress, (iOffset + auPiece.Length) * 100 / iSize);
             }
             return true;
+        }
+
+        /// <summary>
+        /// Mask version, manufacturer ID and hardware type of a device; throws when it does not answer.
+        /// </summary>
+        private static byte[][] aaufnReadIdentity(KnxBus tBus, IndividualAddress tAddress)
+        {
+            return new byte[][]
+            {
+                tBus.ReadDeviceDescriptor(tAddress),
+                tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidManufacturerId),
+                tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidHardwareType)
+            };
         }
 
         /// <summary>
@@ -608,17 +618,16 @@ namespace BrameNex
         {
             tDevice = new SCalrelioDevice();
             IndividualAddress tAddress = new IndividualAddress(zAddress);
-            byte[] auManufacturer, auHardwareType;
+            byte[][] aauIdentity;
             try
             {
-                tBus.ReadDeviceDescriptor(tAddress);
-                auManufacturer = tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidManufacturerId);
-                auHardwareType = tBus.ReadPropertyValue(tAddress, CConstants.kuObjectIndexDevice, CConstants.kuPidHardwareType);
+                aauIdentity = aaufnReadIdentity(tBus, tAddress);
             }
             catch (Exception)
             {
                 return false;
             }
+            byte[] auManufacturer = aauIdentity[1], auHardwareType = aauIdentity[2];
             if (!(auManufacturer.SequenceEqual(CConstants.kauManufacturerIDCalrelio) || auManufacturer.SequenceEqual(CConstants.kauManufacturerIDFennorio)) ||
                 !aauSupportedHardwareTypes.Any(t => t.SequenceEqual(auHardwareType)))
             {
