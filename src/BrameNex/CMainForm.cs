@@ -1040,7 +1040,7 @@ namespace BrameNex
                     }
                     else
                     {
-                        zOnlineVersionsLogJson = new WebClient().DownloadString("https://software.partner.example/updatetool-automode/VersionsLog-partner.json");
+                        zOnlineVersionsLogJson = new WebClient().DownloadString(CUpdateHandler.zfnGetUpdateServerUrl() + "VersionsLog-partner.json");
                     }
                     SVersionsLogJson tVersionsLogJson = JsonConvert.DeserializeObject<SVersionsLogJson>(zOnlineVersionsLogJson);
                     // Both versions are compared as doubles built the same way, e.g. online

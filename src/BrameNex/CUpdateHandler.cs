@@ -818,7 +818,10 @@ namespace BrameNex
         #endregion
 
         #region UPDATE SERVER
-        private static string zfnGetUpdateServerUrl()
+        /// <summary>
+        /// Base address of the update server (setting UpdateServerUrl); also the folder of the versions log.
+        /// </summary>
+        public static string zfnGetUpdateServerUrl()
         {
             return ConfigurationManager.AppSettings["UpdateServerUrl"];
         }

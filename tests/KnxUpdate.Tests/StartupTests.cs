@@ -12,7 +12,11 @@ namespace KnxUpdate.Tests
         [Fact]
         public void MainFormStartsAfterTheVersionQuestionIsAnsweredNo()
         {
-            Assert.Contains(Messages, m => m.StartsWith("Not able to verify update tool version automatically"));
+            var question = Assert.Single(Messages);
+            Assert.StartsWith("There is a new version available for the Update Tool!\n\nLocal: 1.234\nOnline: 1.240\n\n" +
+                "- Automatic Mode: scan of several lines in one run\n" +
+                "- Manual Mode: clearer messages when a device does not answer\n" +
+                "- Secure Mode: knxkeys files with several tunnels\n\n", question);
             Assert.False(Form.IsDisposed);
             Assert.Equal("KNX-Update 1.234", Form.Text);
             Assert.Equal(new[] { "Manual Mode", "Automatic Mode" }, Find<TabControl>("tTabControlModeSwitch").TabPages.Cast<TabPage>().Select(t => t.Text));
