@@ -86,6 +86,7 @@ namespace BrameNex
             if(tListBoxLines.Items.Count== 0)
             {
                 vfnShowMessageBox(0, "Please add at least one line to scan", false);
+                vfnEnableSecureControls();
                 vfnEnableAllLineScanControls();
                 return;
             }
@@ -94,6 +95,8 @@ namespace BrameNex
             tUpdateHandler.vfnClearCalrelioDeviceArray();
             vfnDataGridViewDeleteAllRows();
             vfnClearComboBoxChangelogs();
+            // Keeps manual mode from starting a second bus thread while the scan thread runs.
+            tTabPageManualMode.Enabled = false;
 
             tUpdateHandler.tKNXThread = new Thread(tUpdateHandler.vfnScanLineForCalrelioDevices);
             // Background threads do not keep the process alive once the form is closed.
@@ -104,6 +107,7 @@ namespace BrameNex
         {
             vfnEnableSecureControls();
             vfnEnableAllLineScanControls();
+            tTabPageManualMode.Enabled = true;
             
             tUpdateHandler.bAbortKNXThread = true;
             tUpdateHandler.vfnResetBusConnection();
@@ -482,19 +486,16 @@ namespace BrameNex
 
         private void vfnDataGridViewUpdateCellFunction(string zAddress, ushort uColIndex, string zValue)
         {
-            do
+            foreach (DataGridViewRow tRow in tDataGridView.Rows)
             {
-                foreach (DataGridViewRow tRow in tDataGridView.Rows)
+                // Finds the row by comparing the Address column (index 1) as text. Only the
+                // first matching row is changed; an address without a row changes nothing.
+                if (tRow.Cells[1].Value.ToString() == zAddress)
                 {
-                    // Finds the row by comparing the Address column (index 1) as text. Only the
-                    // first matching row is changed.
-                    if (tRow.Cells[1].Value.ToString() == zAddress)
-                    {
-                        tRow.Cells[uColIndex].Value = zValue;
-                        return;
-                    }
+                    tRow.Cells[uColIndex].Value = zValue;
+                    return;
                 }
-            } while (tDataGridView.Rows.Count > 0);
+            }
         }
         #endregion
 
@@ -1531,6 +1532,7 @@ namespace BrameNex
             Graphics g = this.CreateGraphics();
             float dpiX = g.DpiX;
             float dpiY = g.DpiY;
+            g.Dispose();
 
             if (tCheckBoxShowSecureSettings.Checked)
             {
@@ -1560,6 +1562,7 @@ namespace BrameNex
             Graphics g = this.CreateGraphics();
             float dpiX = g.DpiX;
             float dpiY = g.DpiY;
+            g.Dispose();
 
             //Disable expert settings
             this.tCheckBoxManualModeShowExpertSettings.Checked = false;

@@ -1,5 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BrameNex;
 using Xunit;
@@ -28,6 +31,7 @@ namespace KnxUpdate.Tests
             }
 
             Click("tButtonScanLine");
+            Assert.False(Find<TabPage>("tTabPageManualMode").Enabled);
             WaitForBusThread();
         }
 
@@ -51,6 +55,7 @@ namespace KnxUpdate.Tests
             Assert.Equal(new[] { "1.1.1", "Secure IP Router", "SR-IP-300", "0004:00000101", "1.2", "1.3", "Loaded", "Update available", null, null }, Cells("1.1.1"));
             Assert.Equal(new[] { "2.0", "2.1", "Loaded", "Update available" }, Cells("1.1.5").Skip(4).Take(4));
             Assert.Equal("Scan finished: 2 supported device(s) found.", Find<StatusStrip>("tToolStripAutomaticMode").Items[1].Text);
+            Assert.True(Find<TabPage>("tTabPageManualMode").Enabled);
 
             var changelogs = Find<ComboBox>("tComboBoxChangelogs");
             Assert.Equal(new[] { "Secure IP Router", "Energy Sensor" }, changelogs.Items.Cast<string>());
@@ -86,10 +91,17 @@ namespace KnxUpdate.Tests
 
             RunAndWait("tButtonRefreshLoadStates");
             Assert.Equal("Unloaded", Cells("1.1.5")[6]);
+
+            // A cell of an address without a row: the grid stays as it is.
+            var update = new Thread(() => typeof(CMainForm).GetMethod("vfnDataGridViewUpdateCellFunction", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Form, new object[] { "1.1.6", CConstants.kuIndexLoadState, "Loaded" })) { IsBackground = true };
+            update.Start();
+            Assert.True(update.Join(TimeSpan.FromSeconds(10)), "The cell update did not return.");
+            Assert.Equal("Unloaded", Cells("1.1.5")[6]);
         }
 
         [Fact]
-        public void ScanWithoutLinesAsksForOne()
+        public void ScanWithoutLinesOrAbortedGivesTheControlsBack()
         {
             Find<TabControl>("tTabControlModeSwitch").SelectedIndex = 1;
             AddLine(1, 1, 0, 20);
@@ -100,6 +112,13 @@ namespace KnxUpdate.Tests
 
             Assert.Equal("Please add at least one line to scan", Messages.Last());
             Assert.Empty(Grid.Rows);
+            Assert.True(Find<CheckBox>("tCheckboxSecure").Enabled);
+
+            AddLine(1, 1, 0, 255);
+            Click("tButtonScanLine");
+            Click("tButtonAbortScan");
+            Assert.True(Find<TabPage>("tTabPageManualMode").Enabled);
+            WaitForBusThread();
         }
 
         [Fact]
