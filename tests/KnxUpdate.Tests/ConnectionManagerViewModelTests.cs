@@ -104,12 +104,15 @@ namespace KnxUpdate.Tests
             var reader = new ConnectionManagerViewModel();
             Assert.Equal("A0 A1 A2 A3 A4 A5 A6 A7 A8 A9 AA AB AC AD AE FF", reader.GroupKey);
 
+            viewModel.GroupKey = "";
+            Assert.False(viewModel.IsSecureEnabled);
+
             reader.IsSecureEnabled = false;
             Assert.Null(reader.GroupKey);
         }
 
         [Fact]
-        public void NewConnectionNamesCountOnStoredNames()
+        public void NewConnectionNamesSkipStoredAndUnsavedNames()
         {
             var viewModel = new ConnectionManagerViewModel();
             viewModel.DoSaveConnectionCommand.Execute(null);
@@ -117,8 +120,9 @@ namespace KnxUpdate.Tests
             viewModel.DoNewConnectionCommand.Execute(null);
             viewModel.DoSaveConnectionCommand.Execute(null);
             viewModel.DoNewConnectionCommand.Execute(null);
+            viewModel.DoNewConnectionCommand.Execute(null);
 
-            Assert.Equal(new[] { "New connection", "New connection (0)", "New connection (1)" }, Names(viewModel));
+            Assert.Equal(new[] { "New connection", "New connection (0)", "New connection (1)", "New connection (2)" }, Names(viewModel));
         }
 
         [Fact]

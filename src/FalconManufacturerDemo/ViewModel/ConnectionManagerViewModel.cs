@@ -234,9 +234,9 @@ namespace FalconManufacturerDemo.ViewModel
             string name = baseName;
             int countNewConnection = 0;
             // The counter is used before it is incremented, so the names tried are "New
-            // connection", then "New connection (0)", "New connection (1)" and so on. Only stored
-            // connections are checked, not entries added to the list since the last save.
-            while (ConfiguredConnections.GetSpecifiedConnection(name) != null)
+            // connection", then "New connection (0)", "New connection (1)" and so on. Stored
+            // connections are checked, and so are entries added to the list since the last save.
+            while (ConfiguredConnections.GetSpecifiedConnection(name) != null || ConnectorParameterList.Any(p => p.DisplayName == name))
             {
                 name = string.Format("{0} ({1})", baseName, countNewConnection);
                 countNewConnection++;
@@ -527,7 +527,7 @@ namespace FalconManufacturerDemo.ViewModel
 
                     if (foundConnection != null)
                     {
-                        ((KnxIpSecureRoutingConnectorParameters)foundConnection.Parameter).BackboneKey = value != null ? new EncryptedBuffer(GroupKeyStringToByte(value)) : null;
+                        ((KnxIpSecureRoutingConnectorParameters)foundConnection.Parameter).BackboneKey = !string.IsNullOrEmpty(value) ? new EncryptedBuffer(GroupKeyStringToByte(value)) : null;
                         ConnectorParameterList = _connectorParameterList!;
                     }
 
