@@ -155,7 +155,7 @@ namespace BrameNex
             {
                 // Empties the Device version column so values from the previous read do not stay
                 // visible while the thread fills it again.
-                tRow.Cells[5].Value = "";
+                tRow.Cells[CConstants.kuIndexDeviceVersion].Value = "";
             }
             tUpdateHandler.tKNXThread = new Thread(tUpdateHandler.vfnRefreshDeviceVersions);
             tUpdateHandler.tKNXThread.IsBackground = true;
@@ -167,7 +167,7 @@ namespace BrameNex
             foreach (DataGridViewRow tRow in tDataGridView.Rows)
             {
                 // Empties the Load state column before the thread fills it again.
-                tRow.Cells[7].Value = "";
+                tRow.Cells[CConstants.kuIndexLoadState].Value = "";
             }
             tUpdateHandler.tKNXThread = new Thread(tUpdateHandler.vfnRefreshLoadStates);
             tUpdateHandler.tKNXThread.IsBackground = true;
@@ -246,7 +246,6 @@ namespace BrameNex
         {
             if (tComboBoxChangelogs.SelectedItem != null && tComboBoxChangelogs.SelectedItem.ToString() != "")
             {
-                string tmpString = tComboBoxChangelogs.SelectedItem.ToString().Substring(0, 4);
                 // The changelog folder is named after the selected entry with "-Dir" added, under
                 // RecentUpdates next to the executable.
                 string lzPathToChangelogDir = Application.StartupPath + "\\RecentUpdates\\" + tComboBoxChangelogs.SelectedItem.ToString() + "-Dir";
@@ -330,7 +329,6 @@ namespace BrameNex
         {
             //Verify DPI scaling
             Graphics g = this.CreateGraphics();
-            float dpiX = g.DpiX;
             float dpiY = g.DpiY;
             //constructor
             DataGridViewCheckBoxColumn tDGVCheckboxCol = new DataGridViewCheckBoxColumn();
@@ -342,10 +340,9 @@ namespace BrameNex
             tDGVCheckboxCol.Width = (55 * (int)dpiY) / 96;
             tDataGridView.Columns.Add(tDGVCheckboxCol);
 
-            // One checkbox column already exists at index 0. Setting ColumnCount to 11 appends ten
-            // text columns, indices 1 to 10. Other code depends on these indices: 1 Address is
-            // used to find rows, 5 Device version, 7 Load state.
-            tDataGridView.ColumnCount = 11;
+            // The checkbox column just added is kuIndexInstalUpdate. Setting ColumnCount appends the
+            // text columns up to kuIndexInstallationProgress; the kuIndex… constants name each of them.
+            tDataGridView.ColumnCount = CConstants.kuDataGridViewNumberOfColumns;
             tDataGridView.ColumnHeadersDefaultCellStyle.BackColor =Color.Navy;
             tDataGridView.ColumnHeadersDefaultCellStyle.ForeColor = Color.White;
             tDataGridView.ColumnHeadersDefaultCellStyle.Font = new Font(tDataGridView.Font, FontStyle.Bold);
@@ -357,36 +354,36 @@ namespace BrameNex
             tDataGridView.RowHeadersVisible = true;
 
             //set headers and properties after checkboc col
-            tDataGridView.Columns[1].Name = "Address";
-            tDataGridView.Columns[1].Width = 60 * (int)dpiY / 96;
-            tDataGridView.Columns[1].ReadOnly = true;
-            tDataGridView.Columns[2].Name = "Product name";
-            tDataGridView.Columns[2].Width = 160 * (int)dpiY / 96;
-            tDataGridView.Columns[2].ReadOnly = true;
-            tDataGridView.Columns[3].Name = "Order number";
-            tDataGridView.Columns[3].Width = 60 * (int)dpiY / 96;
-            tDataGridView.Columns[3].ReadOnly = true;
-            tDataGridView.Columns[4].Name = "Serial number";
-            tDataGridView.Columns[4].Width = 115 * (int)dpiY / 96;
-            tDataGridView.Columns[4].ReadOnly = true;
-            tDataGridView.Columns[5].Name = "Device version";
-            tDataGridView.Columns[5].Width = 65 * (int)dpiY / 96;
-            tDataGridView.Columns[5].ReadOnly = true;
-            tDataGridView.Columns[6].Name = "Available version";
-            tDataGridView.Columns[6].Width = 65 * (int)dpiY / 96;
-            tDataGridView.Columns[6].ReadOnly = true;
-            tDataGridView.Columns[7].Name = "Load state";
-            tDataGridView.Columns[7].Width = 100 * (int)dpiY / 96;
-            tDataGridView.Columns[7].ReadOnly = true;
-            tDataGridView.Columns[8].Name = "Status";
-            tDataGridView.Columns[8].Width = 120 * (int)dpiY / 96;
-            tDataGridView.Columns[8].ReadOnly = true;
-            tDataGridView.Columns[9].Name = "Transmission progress";
-            tDataGridView.Columns[9].Width = 100 * (int)dpiY / 96;
-            tDataGridView.Columns[9].ReadOnly = true;
-            tDataGridView.Columns[10].Name = "Installation progress";
-            tDataGridView.Columns[10].Width = 100 * (int)dpiY / 96;
-            tDataGridView.Columns[10].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexAddress].Name = "Address";
+            tDataGridView.Columns[CConstants.kuIndexAddress].Width = 60 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexAddress].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexProductName].Name = "Product name";
+            tDataGridView.Columns[CConstants.kuIndexProductName].Width = 160 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexProductName].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexOrderNumber].Name = "Order number";
+            tDataGridView.Columns[CConstants.kuIndexOrderNumber].Width = 60 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexOrderNumber].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexSerialNumber].Name = "Serial number";
+            tDataGridView.Columns[CConstants.kuIndexSerialNumber].Width = 115 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexSerialNumber].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexDeviceVersion].Name = "Device version";
+            tDataGridView.Columns[CConstants.kuIndexDeviceVersion].Width = 65 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexDeviceVersion].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexAvailableVersion].Name = "Available version";
+            tDataGridView.Columns[CConstants.kuIndexAvailableVersion].Width = 65 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexAvailableVersion].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexLoadState].Name = "Load state";
+            tDataGridView.Columns[CConstants.kuIndexLoadState].Width = 100 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexLoadState].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexStatus].Name = "Status";
+            tDataGridView.Columns[CConstants.kuIndexStatus].Width = 120 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexStatus].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexTransmissionProgress].Name = "Transmission progress";
+            tDataGridView.Columns[CConstants.kuIndexTransmissionProgress].Width = 100 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexTransmissionProgress].ReadOnly = true;
+            tDataGridView.Columns[CConstants.kuIndexInstallationProgress].Name = "Installation progress";
+            tDataGridView.Columns[CConstants.kuIndexInstallationProgress].Width = 100 * (int)dpiY / 96;
+            tDataGridView.Columns[CConstants.kuIndexInstallationProgress].ReadOnly = true;
 
             tDataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
             tDataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(tDataGridView_CellFormatting);
@@ -424,15 +421,15 @@ namespace BrameNex
 
         private void vfnDataGridViewAddRowFunction(CUpdateHandler.SCalrelioDevice tDevice)
         {
-            // The argument order must match the column order set up in vfnSetupDataGridView (0
-            // checkbox through 8 Status). Columns 9 and 10 start empty.
+            // The argument order must match the column order set up in vfnSetupDataGridView
+            // (kuIndexInstalUpdate through kuIndexStatus). The two progress columns start empty.
             tDataGridView.Rows.Add(tDevice.bInstalUpdate, tDevice.zAddress, tDevice.zDeviceName, tDevice.zOrderNumber, tDevice.zSerialNumber, tDevice.zDeviceVersionAndRevision, tDevice.zOnlineUpdateVersionAndRevision, tDevice.zLoadstate, tDevice.zStatus);
             if (tDevice.bBlockUpdate == true)
             {
                 // AllowUserToAddRows is false in the designer, so there is no placeholder row and
                 // the last row is always the one Rows.Add just appended. A read-only checkbox cell
                 // is drawn gray by tDataGridView_CellFormatting and cannot be ticked.
-                this.tDataGridView.Rows[tDataGridView.Rows.Count - 1].Cells[0].ReadOnly = true;
+                this.tDataGridView.Rows[tDataGridView.Rows.Count - 1].Cells[CConstants.kuIndexInstalUpdate].ReadOnly = true;
             }
         }
 
@@ -469,8 +466,8 @@ namespace BrameNex
         }
 
         /// <summary>
-        /// uColIndex is a column index as set up in vfnSetupDataGridView, e.g. 5 for Device version
-        /// or 7 for Load state.
+        /// uColIndex is a column index as set up in vfnSetupDataGridView, e.g. kuIndexDeviceVersion
+        /// or kuIndexLoadState.
         /// </summary>
         public void vfnDataGridViewUpdateCell(string zAddress, ushort uColIndex, string zValue)
         {
@@ -488,9 +485,9 @@ namespace BrameNex
         {
             foreach (DataGridViewRow tRow in tDataGridView.Rows)
             {
-                // Finds the row by comparing the Address column (index 1) as text. Only the
+                // Finds the row by comparing the Address column (kuIndexAddress) as text. Only the
                 // first matching row is changed; an address without a row changes nothing.
-                if (tRow.Cells[1].Value.ToString() == zAddress)
+                if (tRow.Cells[CConstants.kuIndexAddress].Value.ToString() == zAddress)
                 {
                     tRow.Cells[uColIndex].Value = zValue;
                     return;
