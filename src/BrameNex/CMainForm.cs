@@ -40,7 +40,7 @@ namespace BrameNex
             if (tNumUpDownAutomaticModeAddress3RestrictFrom.Value > tNumUpDownAutomaticModeAddress3RestrictTo.Value)
             {
                 // Equal values are allowed, which restricts the scan to a single address.
-                vfnShowMessageBox(1, "2nd value of restriction has to be greater/equal to 1st value!", false);
+                vfnShowMessageBox(CConstants.kuError, "2nd value of restriction has to be greater/equal to 1st value!", false);
                 return;
             }
 
@@ -85,7 +85,7 @@ namespace BrameNex
             // them again before returning.
             if(tListBoxLines.Items.Count== 0)
             {
-                vfnShowMessageBox(0, "Please add at least one line to scan", false);
+                vfnShowMessageBox(CConstants.kuInfo, "Please add at least one line to scan", false);
                 vfnEnableSecureControls();
                 vfnEnableAllLineScanControls();
                 return;
@@ -112,8 +112,8 @@ namespace BrameNex
             tUpdateHandler.bAbortKNXThread = true;
             tUpdateHandler.vfnResetBusConnection();
             vfnUpdateProgressBar(0);
-            // Written to the automatic mode status bar only (selection 1) and logged.
-            vfnUpdateInfoLabel(0, 1, "line scan aborted.", true);
+            // Written to the automatic mode status bar only (kuAuto) and logged.
+            vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuAuto, "line scan aborted.", true);
         }
 
         private void tButtonUpdateSelectedDevices_Click(object sender, EventArgs e)
@@ -146,7 +146,7 @@ namespace BrameNex
             tUpdateHandler.bAbortKNXThread = true;
             tUpdateHandler.vfnResetBusConnection();
             vfnUpdateProgressBar(0);
-            vfnUpdateInfoLabel(0, 1, "Update transmission aborted.", true);
+            vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuAuto, "Update transmission aborted.", true);
         }
 
         private void tButtonRefreshDeviceVersions_Click(object sender, EventArgs e)
@@ -266,12 +266,12 @@ namespace BrameNex
                     }
                     else
                     {
-                        vfnShowMessageBox(1, "No changelog file found for the selected product " + tComboBoxChangelogs.SelectedItem.ToString() + ".", true);
+                        vfnShowMessageBox(CConstants.kuError, "No changelog file found for the selected product " + tComboBoxChangelogs.SelectedItem.ToString() + ".", true);
                     }
                 }
                 else
                 {
-                    vfnShowMessageBox(1, "No changelog file found for the selected product " + tComboBoxChangelogs.SelectedItem.ToString() + ".", true);
+                    vfnShowMessageBox(CConstants.kuError, "No changelog file found for the selected product " + tComboBoxChangelogs.SelectedItem.ToString() + ".", true);
                 }
             }
         }
@@ -296,17 +296,17 @@ namespace BrameNex
         /// <param name="zString">String with message to appear in statusbar</param>
         public void vfnUpdateInfoLabelAutomaticMode(ushort uType, string zString)
         {
-            // Types 1 and 2 both show red, and any unknown type shows black, the same mapping as
-            // the manual mode label.
-            if (uType == 0)
+            // kuError and kuWarning both show red, and any unknown type shows black, the same
+            // mapping as the manual mode label.
+            if (uType == CConstants.kuInfo)
             {
                 tToolStripStatusLabelAutomaticMode.ForeColor = Color.Black;
             }
-            else if (uType == 1)
+            else if (uType == CConstants.kuError)
             {
                 tToolStripStatusLabelAutomaticMode.ForeColor = Color.Red;
             }
-            else if (uType == 2) //used for "critical" error meesage and/or messagebox warnings
+            else if (uType == CConstants.kuWarning) //used for "critical" error meesage and/or messagebox warnings
             {
                 tToolStripStatusLabelAutomaticMode.ForeColor = Color.Red;
             }
@@ -630,8 +630,8 @@ namespace BrameNex
             tUpdateHandler.vfnResetBusConnection();          
             vfnEnableAllControlsInManualMode();
             vfnUpdateProgressBar(0);
-            // Uses information type 0, so the abort message shows in black, not in error red.
-            vfnUpdateInfoLabel(0, 0, "Operation aborted. You can choose to select other update file and/or start Transmission again..", true);
+            // Uses kuInfo, so the abort message shows in black, not in error red.
+            vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuManual, "Operation aborted. You can choose to select other update file and/or start Transmission again..", true);
         }
 
         /// <summary>
@@ -787,7 +787,7 @@ namespace BrameNex
             tGroupBoxExpertMode.Enabled = true;
             tUpdateHandler.bExpertModeActivated = true;
             // The expert warning goes only to the manual mode label and is not written to the log.
-            this.vfnUpdateInfoLabel(1, 0, "WARNING: Generally it's not necessary to activate expert mode!\nActivate it only after consultation with manufacturer's support or, if you know what you're doing!", false);
+            this.vfnUpdateInfoLabel(CConstants.kuError, CConstants.kuManual, "WARNING: Generally it's not necessary to activate expert mode!\nActivate it only after consultation with manufacturer's support or, if you know what you're doing!", false);
         }
 
         /// <summary>
@@ -797,7 +797,7 @@ namespace BrameNex
         {
             tGroupBoxExpertMode.Enabled = false;
             tUpdateHandler.bExpertModeActivated = false;
-            this.vfnUpdateInfoLabel(0, 0, "", false);
+            this.vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuManual, "", false);
         }
 
         /// <summary>
@@ -858,15 +858,15 @@ namespace BrameNex
         /// <param name="zString">String with message to appear in statusbar</param>
         private void vfnUpdateInfoLabelManualMode(ushort uType, string zString)
         {
-            if (uType == 0)
+            if (uType == CConstants.kuInfo)
             {
                 tLabelManualModeInfo.ForeColor = Color.Black;
             }
-            else if (uType == 1)
+            else if (uType == CConstants.kuError)
             {
                 tLabelManualModeInfo.ForeColor = Color.Red;
             }
-            else if (uType == 2) //used for "critical" error meesage and/or messagebox warnings
+            else if (uType == CConstants.kuWarning) //used for "critical" error meesage and/or messagebox warnings
             {
                 tLabelManualModeInfo.ForeColor = Color.Red;
             }
@@ -1017,9 +1017,9 @@ namespace BrameNex
 
 
             //Write to log file and GUI that backend/frontend init went fine
-            this.vfnWriteToLogFile(0,"UpdateTool Version: "+tVersionString+" - Select file..");
-            this.vfnUpdateInfoLabel(0, 0, "Please read the help file (manual) carefully before update transmission!",false);
-            this.vfnUpdateInfoLabel(0, 1, "Please add at least one line to scan and then click 'Scan line' to search for supported devices..",false);
+            this.vfnWriteToLogFile(CConstants.kuInfo,"UpdateTool Version: "+tVersionString+" - Select file..");
+            this.vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuManual, "Please read the help file (manual) carefully before update transmission!",false);
+            this.vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuAuto, "Please add at least one line to scan and then click 'Scan line' to search for supported devices..",false);
 
             //Get ready for automatic mode (calrelio devices) -> Setup datagrid view properties etc
             this.vfnSetupDataGridView();
@@ -1148,7 +1148,7 @@ namespace BrameNex
                 }
                 catch (Exception exception)
                 {
-                    vfnShowMessageBox(1, "Manual (Manual-Calrelio-KNX-Update.pdf) could not be opened:\n" + exception.Message, true);
+                    vfnShowMessageBox(CConstants.kuError, "Manual (Manual-Calrelio-KNX-Update.pdf) could not be opened:\n" + exception.Message, true);
                 }
             }
             else
@@ -1159,7 +1159,7 @@ namespace BrameNex
                 }
                 catch (Exception exception)
                 {
-                    vfnShowMessageBox(1, "Manual (Manual-KNX-Update.pdf) could not be opened:\n" + exception.Message, true);
+                    vfnShowMessageBox(CConstants.kuError, "Manual (Manual-KNX-Update.pdf) could not be opened:\n" + exception.Message, true);
                 }
             }
         }
@@ -1287,7 +1287,7 @@ namespace BrameNex
                 vfnWriteToLogFile(uType,zString);
             }
             //LabelSelection: 0 Manual mode 1 automatic mode 2 both
-            if(uLabelSelection == 0 || uLabelSelection == 2)
+            if(uLabelSelection == CConstants.kuManual || uLabelSelection == CConstants.kuBoth)
             {
                 if (tLabelManualModeInfo.InvokeRequired)
                 {
@@ -1298,7 +1298,7 @@ namespace BrameNex
                     vfnUpdateInfoLabelManualMode(uType, zString);
                 }
             }
-            if (uLabelSelection == 1  || uLabelSelection == 2)
+            if (uLabelSelection == CConstants.kuAuto  || uLabelSelection == CConstants.kuBoth)
             {
                 if (tToolStripAutomaticMode.InvokeRequired)
                 {
@@ -1322,9 +1322,9 @@ namespace BrameNex
             }
             // For errors, both status labels show "ERROR" without logging it a second time, then a
             // modal box shows the full text. Every other type gets an information box.
-            if (uType == 1)
+            if (uType == CConstants.kuError)
             {
-                vfnUpdateInfoLabel(uType, 2, "ERROR",false);
+                vfnUpdateInfoLabel(uType, CConstants.kuBoth, "ERROR",false);
                 MessageBox.Show(zString, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else
@@ -1341,18 +1341,18 @@ namespace BrameNex
         {
             string tLogFileName = "log-" + string.Format("{0:yyyy-MM-dd}", DateTime.Now) + ".txt";
             string tTypeText = "[NO_TYPE]";
-            if (uType == 0)
+            if (uType == CConstants.kuInfo)
             {
                 tTypeText = "[INFO]";
             }
-            else if (uType == 1)
+            else if (uType == CConstants.kuError)
             {
                 tTypeText = "[ERROR]";
             }
-            else if (uType == 2)
+            else if (uType == CConstants.kuWarning)
             {
-                // Type 2 is logged with its own tag, while both status labels show it in the same
-                // red as type 1.
+                // kuWarning is logged with its own tag, while both status labels show it in the same
+                // red as kuError.
                 tTypeText = "[WARNUNG]";
             }
             else
@@ -1398,7 +1398,7 @@ namespace BrameNex
                 {
                    // Logging is switched off for this message box, so the failure to write the log
                    // does not try to write the log again.
-                   vfnShowMessageBox(1, "Not able to access Log-File.\nLatest log messages may be incomplete.\nIs the file locked by another program?", false);
+                   vfnShowMessageBox(CConstants.kuError, "Not able to access Log-File.\nLatest log messages may be incomplete.\nIs the file locked by another program?", false);
                 }
             }
         }

@@ -127,14 +127,14 @@ namespace BrameNex
             {
                 uUpdateType = CConstants.kuUpdateTypeReadError;
                 bValidUpdate = false;
-                tMainForm.vfnShowMessageBox(1, "Update file " + zPath + " could not be read:\n" + tException.Message);
+                tMainForm.vfnShowMessageBox(CConstants.kuError, "Update file " + zPath + " could not be read:\n" + tException.Message);
             }
 
             tMainForm.tfnGettLabelManualModeUpdatepath().Text = zPath;
             tMainForm.tfnGettButtonManualModeTransmit().Enabled = bValidUpdate;
             if (bValidUpdate)
             {
-                tMainForm.vfnUpdateInfoLabel(0, CConstants.kuManual, "Update file " + Path.GetFileName(zPath) + " (type " + uUpdateType + ") selected. Enter the individual address and click 'Transmit ...'.");
+                tMainForm.vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuManual, "Update file " + Path.GetFileName(zPath) + " (type " + uUpdateType + ") selected. Enter the individual address and click 'Transmit ...'.");
             }
             return bValidUpdate ? uUpdateType : CConstants.kuUpdateTypeReadError;
         }
@@ -499,7 +499,7 @@ namespace BrameNex
         {
             if (!bAbortKNXThread)
             {
-                tMainForm.vfnUpdateInfoLabel(0, uMode, zMessage);
+                tMainForm.vfnUpdateInfoLabel(CConstants.kuInfo, uMode, zMessage);
                 if (uMode == CConstants.kuAuto)
                 {
                     tMainForm.vfnDataGridViewUpdateCell(zAddress, CConstants.kuIndexStatus, zMessage);
@@ -524,7 +524,7 @@ namespace BrameNex
         /// </summary>
         private void vfnReportResult(UInt16 uResult, UInt16 uMode)
         {
-            ushort uType = (ushort)(uResult == CConstants.kuUpdateSuccess ? 0 : 1);
+            ushort uType = uResult == CConstants.kuUpdateSuccess ? CConstants.kuInfo : CConstants.kuError;
             tMainForm.Invoke(new Action(() => tMainForm.vfnShowMessageBox(uType, zUpdateResultMessage, false)));
             tMainForm.vfnUpdateInfoLabel(uType, uMode, zUpdateResultMessage);
         }
@@ -581,7 +581,7 @@ namespace BrameNex
             KnxBus tBus = tfnGetBusConnection();
             if (tBus == null)
             {
-                tMainForm.vfnUpdateInfoLabel(1, CConstants.kuAuto, zUpdateResultMessage);
+                tMainForm.vfnUpdateInfoLabel(CConstants.kuError, CConstants.kuAuto, zUpdateResultMessage);
                 vfnEnableAutomaticModeControls();
                 return;
             }
@@ -590,7 +590,7 @@ namespace BrameNex
             for (Int32 i = 0; i < azAddresses.Count && !bAbortKNXThread; i++)
             {
                 tMainForm.vfnUpdateProgressBar(i * 100 / azAddresses.Count);
-                tMainForm.vfnUpdateInfoLabel(0, CConstants.kuAuto, "Scanning " + azAddresses[i] + " ...", false);
+                tMainForm.vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuAuto, "Scanning " + azAddresses[i] + " ...", false);
                 SCalrelioDevice tDevice;
                 if (bfnReadCalrelioDevice(tBus, azAddresses[i], atIndex, out tDevice))
                 {
@@ -607,7 +607,7 @@ namespace BrameNex
                 return;
             }
             tMainForm.vfnUpdateProgressBar(100);
-            tMainForm.vfnUpdateInfoLabel(0, CConstants.kuAuto, "Scan finished: " + atCalrelioDevices.Count + " supported device(s) found." + (atIndex == null ? " Update server not reachable: " + zUpdateResultMessage : ""));
+            tMainForm.vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuAuto, "Scan finished: " + atCalrelioDevices.Count + " supported device(s) found." + (atIndex == null ? " Update server not reachable: " + zUpdateResultMessage : ""));
             vfnEnableAutomaticModeControls();
         }
 
@@ -686,7 +686,7 @@ namespace BrameNex
             }
             catch (Exception tException)
             {
-                tMainForm.vfnWriteToLogFile(1, "Download of " + tEntry.ProductName + " " + tEntry.Version + " failed: " + tException.Message);
+                tMainForm.vfnWriteToLogFile(CConstants.kuError, "Download of " + tEntry.ProductName + " " + tEntry.Version + " failed: " + tException.Message);
                 return CConstants.kuUpdateDownloadFailure;
             }
             return bfnIsNewerVersion(tEntry.Version, zDeviceVersion) ? CConstants.kuUpdateDownloadSuccess : CConstants.kuUpdateDownloadInitialRelease;
@@ -743,10 +743,10 @@ namespace BrameNex
                     return;
                 }
                 tMainForm.vfnDataGridViewUpdateCell(zAddress, CConstants.kuIndexStatus, (uResult == CConstants.kuUpdateSuccess) ? "Update successful" : zUpdateResultMessage);
-                tMainForm.vfnWriteToLogFile((ushort)(uResult == CConstants.kuUpdateSuccess ? 0 : 1), zUpdateResultMessage);
+                tMainForm.vfnWriteToLogFile(uResult == CConstants.kuUpdateSuccess ? CConstants.kuInfo : CConstants.kuError, zUpdateResultMessage);
                 iSuccessful += (uResult == CConstants.kuUpdateSuccess) ? 1 : 0;
             }
-            tMainForm.vfnUpdateInfoLabel((ushort)(iSuccessful == azAddresses.Length ? 0 : 1), CConstants.kuAuto, "Update of selected devices finished: " + iSuccessful + " of " + azAddresses.Length + " successful.");
+            tMainForm.vfnUpdateInfoLabel(iSuccessful == azAddresses.Length ? CConstants.kuInfo : CConstants.kuError, CConstants.kuAuto, "Update of selected devices finished: " + iSuccessful + " of " + azAddresses.Length + " successful.");
             vfnEnableAutomaticModeControls();
         }
 
@@ -770,14 +770,14 @@ namespace BrameNex
             KnxBus tBus = tfnGetBusConnection();
             if (tBus == null)
             {
-                tMainForm.vfnUpdateInfoLabel(1, CConstants.kuAuto, zUpdateResultMessage);
+                tMainForm.vfnUpdateInfoLabel(CConstants.kuError, CConstants.kuAuto, zUpdateResultMessage);
                 return;
             }
             foreach (string zAddress in azAddresses)
             {
                 tMainForm.vfnDataGridViewUpdateCell(zAddress, uColumn, tfnRead(tBus, new IndividualAddress(zAddress)));
             }
-            tMainForm.vfnUpdateInfoLabel(0, CConstants.kuAuto, zWhat + " of " + azAddresses.Length + " device(s) read again.");
+            tMainForm.vfnUpdateInfoLabel(CConstants.kuInfo, CConstants.kuAuto, zWhat + " of " + azAddresses.Length + " device(s) read again.");
         }
 
         /// <summary>
