@@ -142,8 +142,8 @@ namespace BrameNex
         /// The only restart codes ufnGetUpdateDeviceRestartBehaviour passes through; any other
         /// value in the file is reported as 0.
         /// </summary>
-        public const UInt16 zRestartWithoutFactoryReset = 3; // = 0x03
-        public const UInt16 zRestartWithFactoryReset = 4;    // = 0x04
+        public const UInt16 kuRestartWithoutFactoryReset = 3; // = 0x03
+        public const UInt16 kuRestartWithFactoryReset = 4;    // = 0x04
 
         /// <summary>
         /// Column count for the device table; with indexes 0..10 this must be 11, so adding a

@@ -61,13 +61,13 @@ namespace BrameNex
 
             // Type 1 reads the mask version from bytes 0-1, type 2 from bytes 2-3; any other type
             // compares byte 0 with itself, which never matches a pair with different bytes.
-            if (uUpdateType == 1)
+            if (uUpdateType == CConstants.kuControllerTypeXMEGA)
             {
                 uIndex = 0;
                 uIndexVersion = 1;
 
             }
-            else if (uUpdateType == 2)
+            else if (uUpdateType == CConstants.kuControllerTypeTM4C)
             {
                 uIndex = 2;
                 uIndexVersion = 3;
@@ -114,9 +114,9 @@ namespace BrameNex
             }
 
 
-            // 7 is the "unsupported" sentinel that bfnValidUpdate tests for, so new masks need a
-            // different return value.
-            return 7; // Mask version not supported!
+            // kiMaskVersionNotSupported (7) is the sentinel that bfnValidUpdate tests for, so new
+            // masks need a different return value.
+            return CConstants.kiMaskVersionNotSupported; // Mask version not supported!
 
         }
 
@@ -132,13 +132,13 @@ namespace BrameNex
 
             // Manufacturer ID sits right after the mask version: bytes 2-3 for type 1, bytes 4-5
             // for type 2.
-            if (uUpdateType == 1)
+            if (uUpdateType == CConstants.kuControllerTypeXMEGA)
             {
                 uIndexHI = 2;
                 uIndexLO = 3;
 
             }
-            else if (uUpdateType == 2)
+            else if (uUpdateType == CConstants.kuControllerTypeTM4C)
             {
                 uIndexHI = 4;
                 uIndexLO = 5;
@@ -204,7 +204,7 @@ namespace BrameNex
             }
             else
             {
-                if (aiBuffer[42] == CConstants.zRestartWithoutFactoryReset || aiBuffer[42] == CConstants.zRestartWithFactoryReset)
+                if (aiBuffer[42] == CConstants.kuRestartWithoutFactoryReset || aiBuffer[42] == CConstants.kuRestartWithFactoryReset)
                 {
                     return aiBuffer[42];
                 }
@@ -232,7 +232,7 @@ namespace BrameNex
             }
 
             // Check mask version
-            if (ifnGetMaskVersion(uUpdateType) == 7)
+            if (ifnGetMaskVersion(uUpdateType) == CConstants.kiMaskVersionNotSupported)
             {
                // Mask version not supported
                 MessageBox.Show("Mask version not supported. Please select other update file.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -265,13 +265,13 @@ namespace BrameNex
             // For any type other than 1 or 2 this stays {0, 0}.
             byte[] auMaskVersion = new byte[2];
 
-            if (uUpdateType == 1)
+            if (uUpdateType == CConstants.kuControllerTypeXMEGA)
             {
 
                 Array.Copy(aiBuffer, 0, auMaskVersion, 0, 2);
 
             }
-            else if (uUpdateType == 2)
+            else if (uUpdateType == CConstants.kuControllerTypeTM4C)
             {
 
                 Array.Copy(aiBuffer, 2, auMaskVersion, 0, 2);
@@ -309,12 +309,12 @@ namespace BrameNex
             byte[] auManufacturer = new byte[2];
 
 
-            if (uUpdateType == 1)
+            if (uUpdateType == CConstants.kuControllerTypeXMEGA)
             {
                 Array.Copy(aiBuffer, 2, auManufacturer, 0, 2);
 
             }
-            else if (uUpdateType == 2)
+            else if (uUpdateType == CConstants.kuControllerTypeTM4C)
             {
                 Array.Copy(aiBuffer, 4, auManufacturer, 0, 2);
             }
@@ -351,12 +351,12 @@ namespace BrameNex
             // 2 overwrites it with bytes 6-11.
             Array.Copy(aiBuffer, 4, auHardwareType, 0, 6);
 
-            if (uUpdateType == 1)
+            if (uUpdateType == CConstants.kuControllerTypeXMEGA)
             {
                 Array.Copy(aiBuffer, 4, auHardwareType, 0, 6);
 
             }
-            else if (uUpdateType == 2)
+            else if (uUpdateType == CConstants.kuControllerTypeTM4C)
             {
                 Array.Copy(aiBuffer, 6, auHardwareType, 0, 6);
             }
@@ -371,8 +371,8 @@ namespace BrameNex
                     return true;
                 }
                 // hardware type is not exactly the same; maybe PowerSupply960HW1 or HW2
-                if ((aiHardwareType[3].ToString() == "3" && auHardwareType[3].ToString() == "17") || 
-                    (aiHardwareType[3].ToString() == "17" && auHardwareType[3].ToString() == "3"))
+                if ((aiHardwareType[3] == CConstants.kauHardwareTypePS960HW1[3] && auHardwareType[3] == CConstants.kuSerialNumberPowerSupply960HW2) || 
+                    (aiHardwareType[3] == CConstants.kuSerialNumberPowerSupply960HW2 && auHardwareType[3] == CConstants.kauHardwareTypePS960HW1[3]))
                 {
                     // Hardware type is not exatly the same -> PowerSupply960HW1 and PowerSupply960HW2
                     return true;
@@ -401,12 +401,12 @@ namespace BrameNex
             // 6-11 for type 2.
             Array.Copy(aiBuffer, 4, auHardwareType, 0, 6);
 
-            if (uUpdateType == 1)
+            if (uUpdateType == CConstants.kuControllerTypeXMEGA)
             {
                 Array.Copy(aiBuffer, 4, auHardwareType, 0, 6);
 
             }
-            else if (uUpdateType == 2)
+            else if (uUpdateType == CConstants.kuControllerTypeTM4C)
             {
                 Array.Copy(aiBuffer, 6, auHardwareType, 0, 6);
             }

@@ -346,12 +346,12 @@ namespace BrameNex
             UInt16 uRestartBehaviour = tUpdateFile.ufnGetUpdateDeviceRestartBehaviour();
             try
             {
-                if (uRestartBehaviour == CConstants.zRestartWithFactoryReset)
+                if (uRestartBehaviour == CConstants.kuRestartWithFactoryReset)
                 {
                     tBus.MasterReset(tAddress, EraseCode.FactoryReset);
                     tAddress = new IndividualAddress(zfnGetDefaultAddress(auHardwareType));
                 }
-                else if (uRestartBehaviour == CConstants.zRestartWithoutFactoryReset)
+                else if (uRestartBehaviour == CConstants.kuRestartWithoutFactoryReset)
                 {
                     tBus.MasterReset(tAddress, EraseCode.ConfirmedRestart);
                 }
@@ -387,7 +387,7 @@ namespace BrameNex
             vfnReportProgress(uMode, zAddress, CConstants.kuIndexInstallationProgress, 100);
 
             zUpdateResultMessage = "Update of device " + zAddress + " completed successfully.";
-            if (uRestartBehaviour == CConstants.zRestartWithFactoryReset)
+            if (uRestartBehaviour == CConstants.kuRestartWithFactoryReset)
             {
                 zUpdateResultMessage += " After the factory reset it answers at its default address " + tAddress + ".";
             }
