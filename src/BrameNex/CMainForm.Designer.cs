@@ -85,8 +85,8 @@ namespace BrameNex
             this.tToolStripProgressBarAutomaticMode = new System.Windows.Forms.ToolStripProgressBar();
             this.tToolStripStatusLabelAutomaticMode = new System.Windows.Forms.ToolStripStatusLabel();
             this.tButtonScanLine = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.tDotAutomaticMode = new System.Windows.Forms.Label();
+            this.tDashAutomaticMode = new System.Windows.Forms.Label();
             this.tGroupBoxSecure = new System.Windows.Forms.GroupBox();
             this.tLabelSecurePathAdvice = new System.Windows.Forms.Label();
             this.tNumUpDownSecureTunnelAddress1 = new System.Windows.Forms.NumericUpDown();
@@ -95,8 +95,8 @@ namespace BrameNex
             this.tLabelSecurePassword = new System.Windows.Forms.Label();
             this.tLabelSecureTunnelAddress = new System.Windows.Forms.Label();
             this.tNumUpDownSecureTunnelAddress3 = new System.Windows.Forms.NumericUpDown();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label4 = new System.Windows.Forms.Label();
+            this.tDotSecureTunnel1 = new System.Windows.Forms.Label();
+            this.tDotSecureTunnel2 = new System.Windows.Forms.Label();
             this.tLabelKnxkeysPath = new System.Windows.Forms.Label();
             this.tCheckboxSecure = new System.Windows.Forms.CheckBox();
             this.tButtonKnxkeysFile = new System.Windows.Forms.Button();
@@ -495,8 +495,8 @@ namespace BrameNex
             this.tTabPageAutomaticMode.Controls.Add(this.tDataGridView);
             this.tTabPageAutomaticMode.Controls.Add(this.tToolStripAutomaticMode);
             this.tTabPageAutomaticMode.Controls.Add(this.tButtonScanLine);
-            this.tTabPageAutomaticMode.Controls.Add(this.label1);
-            this.tTabPageAutomaticMode.Controls.Add(this.label3);
+            this.tTabPageAutomaticMode.Controls.Add(this.tDotAutomaticMode);
+            this.tTabPageAutomaticMode.Controls.Add(this.tDashAutomaticMode);
             this.tTabPageAutomaticMode.Location = new System.Drawing.Point(4, 22);
             this.tTabPageAutomaticMode.Name = "tTabPageAutomaticMode";
             this.tTabPageAutomaticMode.Padding = new System.Windows.Forms.Padding(3);
@@ -715,23 +715,23 @@ namespace BrameNex
             this.tButtonScanLine.UseVisualStyleBackColor = true;
             this.tButtonScanLine.Click += new System.EventHandler(this.tButtonScanBus_Click);
             // 
-            // label1
+            // tDotAutomaticMode
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(46, 9);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(10, 13);
-            this.label1.TabIndex = 24;
-            this.label1.Text = ".";
+            this.tDotAutomaticMode.AutoSize = true;
+            this.tDotAutomaticMode.Location = new System.Drawing.Point(46, 9);
+            this.tDotAutomaticMode.Name = "tDotAutomaticMode";
+            this.tDotAutomaticMode.Size = new System.Drawing.Size(10, 13);
+            this.tDotAutomaticMode.TabIndex = 24;
+            this.tDotAutomaticMode.Text = ".";
             // 
-            // label3
+            // tDashAutomaticMode
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(46, 41);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(10, 13);
-            this.label3.TabIndex = 39;
-            this.label3.Text = "-";
+            this.tDashAutomaticMode.AutoSize = true;
+            this.tDashAutomaticMode.Location = new System.Drawing.Point(46, 41);
+            this.tDashAutomaticMode.Name = "tDashAutomaticMode";
+            this.tDashAutomaticMode.Size = new System.Drawing.Size(10, 13);
+            this.tDashAutomaticMode.TabIndex = 39;
+            this.tDashAutomaticMode.Text = "-";
             // 
             // tGroupBoxSecure
             // 
@@ -742,8 +742,8 @@ namespace BrameNex
             this.tGroupBoxSecure.Controls.Add(this.tLabelSecurePassword);
             this.tGroupBoxSecure.Controls.Add(this.tLabelSecureTunnelAddress);
             this.tGroupBoxSecure.Controls.Add(this.tNumUpDownSecureTunnelAddress3);
-            this.tGroupBoxSecure.Controls.Add(this.label2);
-            this.tGroupBoxSecure.Controls.Add(this.label4);
+            this.tGroupBoxSecure.Controls.Add(this.tDotSecureTunnel1);
+            this.tGroupBoxSecure.Controls.Add(this.tDotSecureTunnel2);
             this.tGroupBoxSecure.Controls.Add(this.tLabelKnxkeysPath);
             this.tGroupBoxSecure.Controls.Add(this.tCheckboxSecure);
             this.tGroupBoxSecure.Controls.Add(this.tButtonKnxkeysFile);
@@ -826,23 +826,23 @@ namespace BrameNex
             this.tNumUpDownSecureTunnelAddress3.Value = new decimal(new int[] { 2, 0, 0, 0 });
             this.tNumUpDownSecureTunnelAddress3.Enter += new System.EventHandler(this.tNumUpDownSecureTunnelAddress3_Enter);
             // 
-            // label2
+            // tDotSecureTunnel1
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(169, 112);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(10, 13);
-            this.label2.TabIndex = 35;
-            this.label2.Text = ".";
+            this.tDotSecureTunnel1.AutoSize = true;
+            this.tDotSecureTunnel1.Location = new System.Drawing.Point(169, 112);
+            this.tDotSecureTunnel1.Name = "tDotSecureTunnel1";
+            this.tDotSecureTunnel1.Size = new System.Drawing.Size(10, 13);
+            this.tDotSecureTunnel1.TabIndex = 35;
+            this.tDotSecureTunnel1.Text = ".";
             // 
-            // label4
+            // tDotSecureTunnel2
             // 
-            this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(230, 112);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(10, 13);
-            this.label4.TabIndex = 36;
-            this.label4.Text = ".";
+            this.tDotSecureTunnel2.AutoSize = true;
+            this.tDotSecureTunnel2.Location = new System.Drawing.Point(230, 112);
+            this.tDotSecureTunnel2.Name = "tDotSecureTunnel2";
+            this.tDotSecureTunnel2.Size = new System.Drawing.Size(10, 13);
+            this.tDotSecureTunnel2.TabIndex = 36;
+            this.tDotSecureTunnel2.Text = ".";
             // 
             // tLabelKnxkeysPath
             // 
@@ -973,7 +973,7 @@ namespace BrameNex
         private System.Windows.Forms.ToolStripStatusLabel tToolStripStatusLabelAutomaticMode;
         private System.Windows.Forms.DataGridView tDataGridView;
         private System.Windows.Forms.NumericUpDown tNumUpDownAutomaticModeAddress1;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label tDotAutomaticMode;
         private System.Windows.Forms.NumericUpDown tNumUpDownAutomaticModeAddress2;
         private System.Windows.Forms.Label tLabelReadWriteRetriesDefault;
         private System.Windows.Forms.Label tLabelReadWriteRetries;
@@ -992,7 +992,7 @@ namespace BrameNex
         private System.Windows.Forms.Button tButtonAbortScan;
         private System.Windows.Forms.ComboBox tComboBoxChangelogs;
         private System.Windows.Forms.RichTextBox tRichTextBoxChangelog;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label tDashAutomaticMode;
         private System.Windows.Forms.NumericUpDown tNumUpDownAutomaticModeAddress3RestrictTo;
         private System.Windows.Forms.NumericUpDown tNumUpDownAutomaticModeAddress3RestrictFrom;
         private System.Windows.Forms.Button tButtonRefreshLoadStates;
@@ -1007,8 +1007,8 @@ namespace BrameNex
         private System.Windows.Forms.NumericUpDown tNumUpDownSecureTunnelAddress2;
         private System.Windows.Forms.Label tLabelSecureTunnelAddress;
         private System.Windows.Forms.NumericUpDown tNumUpDownSecureTunnelAddress3;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label tDotSecureTunnel1;
+        private System.Windows.Forms.Label tDotSecureTunnel2;
         private System.Windows.Forms.CheckBox tCheckBoxManualModeShowExpertSettings;
         private System.Windows.Forms.CheckBox tCheckBoxShowSecureSettings;
         private System.Windows.Forms.Panel tPanelManualModeMainGUI;
