@@ -669,25 +669,29 @@ namespace BrameNex
 
         /// <summary>
         /// Downloads update file and changelog of a product into RecentUpdates\&lt;ProductName&gt;-Dir
-        /// beside the program.
+        /// beside the program, once per scan: a device of a product already downloaded reuses its file.
         /// </summary>
         private UInt16 ufnDownloadUpdate(SUpdateIndexJson tEntry, string zDeviceVersion, out string zUpdateFilePath)
         {
             string zDirectory = Path.Combine(Path.Combine(Application.StartupPath, "RecentUpdates"), tEntry.ProductName + "-Dir");
-            zUpdateFilePath = Path.Combine(zDirectory, tEntry.UpdateFile);
-            try
+            string zFilePath = Path.Combine(zDirectory, tEntry.UpdateFile);
+            zUpdateFilePath = zFilePath;
+            if (!atCalrelioDevices.Any(t => t.zUpdateFilePath == zFilePath))
             {
-                Directory.CreateDirectory(zDirectory);
-                using (WebClient tWebClient = new WebClient())
+                try
                 {
-                    tWebClient.DownloadFile(zfnGetUpdateServerUrl() + tEntry.Changelog, Path.Combine(zDirectory, tEntry.Changelog));
-                    tWebClient.DownloadFile(zfnGetUpdateServerUrl() + tEntry.UpdateFile, zUpdateFilePath);
+                    Directory.CreateDirectory(zDirectory);
+                    using (WebClient tWebClient = new WebClient())
+                    {
+                        tWebClient.DownloadFile(zfnGetUpdateServerUrl() + tEntry.Changelog, Path.Combine(zDirectory, tEntry.Changelog));
+                        tWebClient.DownloadFile(zfnGetUpdateServerUrl() + tEntry.UpdateFile, zFilePath);
+                    }
                 }
-            }
-            catch (Exception tException)
-            {
-                tMainForm.vfnWriteToLogFile(CConstants.kuError, "Download of " + tEntry.ProductName + " " + tEntry.Version + " failed: " + tException.Message);
-                return CConstants.kuUpdateDownloadFailure;
+                catch (Exception tException)
+                {
+                    tMainForm.vfnWriteToLogFile(CConstants.kuError, "Download of " + tEntry.ProductName + " " + tEntry.Version + " failed: " + tException.Message);
+                    return CConstants.kuUpdateDownloadFailure;
+                }
             }
             return bfnIsNewerVersion(tEntry.Version, zDeviceVersion) ? CConstants.kuUpdateDownloadSuccess : CConstants.kuUpdateDownloadInitialRelease;
         }
